@@ -1,0 +1,9 @@
+using System;
+
+namespace PELDEBEX.ServerCluster.Server.Config
+{
+    public class FormConfig
+    {
+        public virtual Guid Id { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace PELDEBEX.ServerCluster.Server.Config
+{
+    public enum ServerType
+    {
+        EmailCapture,
+        AudioVisual
+    }
+}
