@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using NHibernate;
 using NHibernate.Cfg;
-using PELDEBEX.ServerCluster.Server.Config;
 using Spring.Data.NHibernate;
 using Xunit;
 

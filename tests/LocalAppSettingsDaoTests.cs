@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PELDEBEX.ServerCluster.Server.Config;
 using PELDEBEX.ServerCluster.Server.Config.Common.Xml;
 using PELDEBEX.Utils.Common;
 using Xunit;
