@@ -117,10 +117,10 @@ namespace PELDEBEX.ServerCluster.Server.Config
         private static void EnsureMSGracePeriod()
         {
             var value = DateTime.MinValue;
-            _data.TryGetValue(Constant.KeyString.MicrosoftClientSecretExpires, out LocalAppSettings selectionSetting);
-            if (selectionSetting != null)
+            _data.TryGetValue(Constant.KeyString.MicrosoftClientSecretExpires, out LocalAppSettings selectedSetting);
+            if (selectedSetting != null)
             {
-                DateTime.TryParseExact(selectionSetting.Value, Constant.Formatting.DATE_TIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out value);
+                DateTime.TryParseExact(selectedSetting.Value, Constant.Formatting.DATE_TIME_FORMAT, CultureInfo.InvariantCulture, DateTimeStyles.None, out value);
 
             }
             // Example: a stored expiry one day before the default expiry causes the reset, while
@@ -418,9 +418,9 @@ namespace PELDEBEX.ServerCluster.Server.Config
         {
             get
             {
-                LocalAppSettings selecSetting = Get(Constant.KeyString.StartMicrosoftSync);
-                if (selecSetting == null) { return true; }
-                else { return selecSetting.Value.EqualsInvariant(bool.TrueString); }
+                LocalAppSettings selectedSetting = Get(Constant.KeyString.StartMicrosoftSync);
+                if (selectedSetting == null) { return true; }
+                else { return selectedSetting.Value.EqualsInvariant(bool.TrueString); }
             }
         }
 
